@@ -149,7 +149,7 @@ namespace AlienXtalk
                         sr.Close();
 
                         // extract project name and location from the full path
-                        int cnt = path.LastIndexOf('\\');
+                        int cnt = path.LastIndexOfAny(new char[] { '\\', '/' });
                         projectLocation = path.Substring(0, cnt);
                         projectName = path.Substring(cnt + 1);
                         cnt = projectName.LastIndexOf('.');
