@@ -153,12 +153,14 @@ namespace AlienXtalk
             PointF[] scale = { new PointF(1, 1) };
             e.Graphics.TransformPoints(CoordinateSpace.Device, CoordinateSpace.Page, scale);
             using (Bitmap page = new Bitmap((int)(e.PageBounds.Width * scale[0].X), (int)(e.PageBounds.Height * scale[0].Y)))
-            using (Graphics g = Graphics.FromImage(page))
             {
                 page.SetResolution(100, 100);
-                g.ScaleTransform(scale[0].X, scale[0].Y);
-                g.Clear(Color.White);
-                new Report(axtPrj, printData, new PrintPageEventArgs(g, e.MarginBounds, e.PageBounds, e.PageSettings));
+                using (Graphics g = Graphics.FromImage(page))
+                {
+                    g.ScaleTransform(scale[0].X, scale[0].Y);
+                    g.Clear(Color.White);
+                    new Report(axtPrj, printData, new PrintPageEventArgs(g, e.MarginBounds, e.PageBounds, e.PageSettings));
+                }
                 e.Graphics.DrawImage(page, e.PageBounds);
             }
         }
