@@ -128,7 +128,10 @@ namespace AlienXtalk
             {
                 PrintPreviewDialog dlg = new PrintPreviewDialog();
                 dlg.Document = printDocument;
+                // Mono's preview leaves its own controller on the document; keep the printer's for Print.
+                PrintController controller = printDocument.PrintController;
                 dlg.ShowDialog();
+                printDocument.PrintController = controller;
             }
         }
 
