@@ -115,67 +115,67 @@ namespace AlienXtalk
         /// </summary>
         public float[] getgraphDataANEXT_NE_12()
         {
-            return graphDataANEXT_NE[0];
+            return graphDataANEXT_NE?[0];
         }
         public float[] getgraphDataANEXT_NE_36()
         {
-            return graphDataANEXT_NE[1];
+            return graphDataANEXT_NE?[1];
         }
         public float[] getgraphDataANEXT_NE_54()
         {
-            return graphDataANEXT_NE[2];
+            return graphDataANEXT_NE?[2];
         }
         public float[] getgraphDataANEXT_NE_78()
         {
-            return graphDataANEXT_NE[3];
+            return graphDataANEXT_NE?[3];
         }
         public float[] getgraphDataAACRF_NE_12()
         {
-            return graphDataAACRF_NE[0];
+            return graphDataAACRF_NE?[0];
         }
         public float[] getgraphDataAACRF_NE_36()
         {
-            return graphDataAACRF_NE[1];
+            return graphDataAACRF_NE?[1];
         }
         public float[] getgraphDataAACRF_NE_54()
         {
-            return graphDataAACRF_NE[2];
+            return graphDataAACRF_NE?[2];
         }
         public float[] getgraphDataAACRF_NE_78()
         {
-            return graphDataAACRF_NE[3];
+            return graphDataAACRF_NE?[3];
         }
         public float[] getgraphDataANEXT_FE_12()
         {
-            return graphDataANEXT_FE[0];
+            return graphDataANEXT_FE?[0];
         }
         public float[] getgraphDataANEXT_FE_36()
         {
-            return graphDataANEXT_FE[1];
+            return graphDataANEXT_FE?[1];
         }
         public float[] getgraphDataANEXT_FE_54()
         {
-            return graphDataANEXT_FE[2];
+            return graphDataANEXT_FE?[2];
         }
         public float[] getgraphDataANEXT_FE_78()
         {
-            return graphDataANEXT_FE[3];
+            return graphDataANEXT_FE?[3];
         }
         public float[] getgraphDataAACRF_FE_12()
         {
-            return graphDataAACRF_FE[0];
+            return graphDataAACRF_FE?[0];
         }
         public float[] getgraphDataAACRF_FE_36()
         {
-            return graphDataAACRF_FE[1];
+            return graphDataAACRF_FE?[1];
         }
         public float[] getgraphDataAACRF_FE_54()
         {
-            return graphDataAACRF_FE[2];
+            return graphDataAACRF_FE?[2];
         }
         public float[] getgraphDataAACRF_FE_78()
         {
-            return graphDataAACRF_FE[3];
+            return graphDataAACRF_FE?[3];
         }
         public float[] getAVGgraphDataANEXT_NE()
         {
@@ -277,9 +277,9 @@ namespace AlienXtalk
         }
         public string[] getDisturbers()
         {
-            // Before parse the count is zero, so the result is an empty array.
-            string[] names = new string[axtHeader.NumberOfdisturbers];
-            for (int i =0; i<axtHeader.NumberOfdisturbers;i++)
+            // Disturbers exist only after a complete parse; until then the result is empty.
+            string[] names = new string[validAxtData ? axtHeader.NumberOfdisturbers : 0];
+            for (int i =0; i<names.Length;i++)
             {
                 names[i] = disturbers[i].getDisturberName().TrimEnd('\x00');
             }

@@ -131,7 +131,7 @@ namespace AlienXtalk
             }
 
             Utilities.swapWords(swappedData, testData, Index);
-            attenLength = BitConverter.ToInt16(swappedData, 0);
+            attenLength = BitConverter.ToInt32(swappedData, 0);
             Index += 4;
 
             Utilities.swapBytes(swappedData, testData, Index);
@@ -143,7 +143,7 @@ namespace AlienXtalk
             Index += 2;
 
             Utilities.swapWords(swappedData, testData, Index);
-            autoTestVec = BitConverter.ToUInt16(swappedData, 0);
+            autoTestVec = BitConverter.ToUInt32(swappedData, 0);
             Index += 4;
 
             Utilities.swapBytes(swappedData, testData, Index);
@@ -269,11 +269,11 @@ namespace AlienXtalk
             NEXTMethod = BitConverter.ToUInt16(swappedData, 0);
             Index += 2;
 
-            Utilities.swapBytes(swappedData, testData, Index);
+            Utilities.swapWords(swappedData, testData, Index);
             info = BitConverter.ToUInt32(swappedData, 0);
             Index += 4;
 
-            Utilities.swapBytes(swappedData, testData, Index);
+            Utilities.swapWords(swappedData, testData, Index);
             marginalAllowed = BitConverter.ToUInt32(swappedData, 0);
             Index += 4;
 

@@ -168,6 +168,10 @@ namespace AlienXtalk
             }
 
             printDisturbers();
+
+            foreach (System.Drawing.Font font in new System.Drawing.Font[] { smallFont, boldFont7, printFont, boldFont,
+                italicFont, boldFont9, boldFont10, boldFont11, largeFont, titleFont, underlineFont })
+                font.Dispose();
         }
 
         private void printResults(PrintPageEventArgs e) 
@@ -180,8 +184,8 @@ namespace AlienXtalk
             Bitmap bmp = null;
             try
             {
-                // Only FileNotFoundException is caught here. When it is caught the user is told
-                // and the rest of the page is still drawn without the logo.
+                // A missing or unreadable logo throws FileNotFoundException or ArgumentException.
+                // The user is told and the rest of the page is still drawn without the logo.
                 myStream = this.GetType().Assembly.GetManifestResourceStream("AlienXtalk.Logo_blue.bmp");
                 bmp = new Bitmap(myStream);
                 myStream.Close();
@@ -189,7 +193,7 @@ namespace AlienXtalk
                         (int)topMargin + 20));
                 bmp.Dispose();
             }
-            catch (FileNotFoundException)
+            catch (Exception ex) when (ex is FileNotFoundException || ex is ArgumentException)
             {
                 MessageBox.Show("Error opening logo file", "Error", 
                 MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -204,6 +208,7 @@ namespace AlienXtalk
                 (int)(rightMargin - 2 * leftMargin), ((int)topMargin + 20)));
             e.Graphics.FillRectangle(recBrush, new Rectangle((int)leftMargin + 78, (int)topMargin - 10,
                 (int)(rightMargin - 2 * leftMargin - 78), ((int)topMargin + 20)));
+            recBrush.Dispose();
             // The title is drawn in white at x = 180, so it is only readable over the blue fill.
             e.Graphics.DrawString("Northwind Test Systems Certified - Alien Crosstalk Report", titleFont,
                 Brushes.White, 180, topMargin);
@@ -318,7 +323,7 @@ namespace AlienXtalk
             if (testType != 262144u)
             {
                 nLine = 1;
-                x_pos = center2 - ("PS AACR-F NE").Length/2*printFont.SizeInPoints;
+                x_pos = center2 - ("PS AACR-F NE").Length/2*boldFont11.SizeInPoints;
                 y_pos = NEsection + nLine * printFont.GetHeight(e.Graphics);
                 e.Graphics.DrawString("PS AACR-F NE", boldFont11, Brushes.Black, x_pos, y_pos);
 

@@ -200,12 +200,14 @@ namespace AlienXtalk
 				{
 					MessageBox.Show(Utilities.ERR_NO_DIR_LOC, Utilities.sError, 
 						MessageBoxButtons.OK, MessageBoxIcon.Error);
+					this.DialogResult = DialogResult.Cancel;
 				}
 			}
 			catch (ArgumentException argEx)
 			{
 				MessageBox.Show(Utilities.ERR_NO_DIR_LOC, Utilities.sError, 
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
+				this.DialogResult = DialogResult.Cancel;
 			}
 		}
 

@@ -82,6 +82,7 @@ namespace AlienXtalk
                 axtPrj.makeFileList();
                 showVictims();
             }
+            dlg.Dispose();
         }
 
         private void editToolStripMenuItem_Click(object sender, EventArgs e)
@@ -141,8 +142,12 @@ namespace AlienXtalk
             {
                 PrintDialog dlg = new PrintDialog();
                 dlg.Document = printDocument;
+                // Mono's print dialog wraps the document's controller, and a wrapped one keeps
+                // Print Preview from putting in its own; keep the plain one.
+                PrintController controller = printDocument.PrintController;
                 if (dlg.ShowDialog() == DialogResult.OK)
                     printDocument.Print();
+                printDocument.PrintController = controller;
             }
         }
 

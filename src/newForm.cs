@@ -74,6 +74,7 @@ namespace AlienXtalk
 				{
 					axtPrj.makeFileList();
 				}
+				import.Dispose();
 			}
 		}
 

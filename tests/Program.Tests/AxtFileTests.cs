@@ -63,12 +63,15 @@ namespace Program.Tests
             Assert.Null(a.getAVGgraphDataAACRF_NE());
             Assert.Null(a.getlimitAACRFArray());
             Assert.Null(a.getAVGgraphDataANEXT_FE());
+            Assert.Null(a.getgraphDataAACRF_NE_12());
+            Assert.Null(a.getgraphDataANEXT_FE_12());
 
             AxTalkData b = Parse(AxtData.Build(AxtData.B));
             Assert.Equal(new[] { -5f, -9f, -10f, -11f, -13f, -14f }, new[] { b.getgraphDataAACRF_NE_12()[0], b.getAVGgraphDataANEXT_NE()[0],
                 b.getAVGgraphDataAACRF_NE()[0], b.getlimitANEXTArray()[0], b.getlimitAACRFArray()[0], b.getAVGlimitAACRFArray()[0] });
             Assert.Null(b.getAVGgraphDataANEXT_FE());
             Assert.Null(b.getAVGgraphDataAACRF_FE());
+            Assert.Null(b.getgraphDataAACRF_FE_78());
 
             AxTalkData c = Parse(AxtData.Build(AxtData.C));
             Assert.Equal(new[] { -9f, -13f, -16f, -19f, -20f, -21f, -24f }, new[] { c.getgraphDataAACRF_FE_12()[0], c.getgraphDataANEXT_FE_12()[0],
@@ -90,6 +93,8 @@ namespace Program.Tests
             AxTalkData data = Parse(AxtData.Build(AxtData.A, rev: 2));
             Assert.False(data.getvalidAxtdata());
             Assert.Null(data.getgraphDataFreq());
+            Assert.Null(data.getgraphDataANEXT_NE_12());
+            Assert.Empty(data.getDisturbers());
         }
 
         [Fact]
