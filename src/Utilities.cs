@@ -129,10 +129,10 @@ namespace AlienXtalk
 			sPairs [6] = sAvgLimit;
 		}
 		/// <summary>
-		/// This method fills the brushes table; initBrushes fills seriesColor. Both use the same
+		/// This method fills the brushes table; initColors fills seriesColor. Both use the same
 		/// colour at each index.
 		/// </summary>
-		public static void initColors () 
+		public static void initBrushes () 
 		{
 			brushes [0] = Brushes.Red ;
 			brushes [1] = Brushes.DarkRed ;
@@ -143,7 +143,7 @@ namespace AlienXtalk
 			brushes [6] = Brushes.Orange ;	
 		}
 
-		public static void initBrushes () 
+		public static void initColors () 
 		{
 			seriesColor	[0] = Color.Red ;
 			seriesColor [1] = Color.DarkRed ;
