@@ -111,7 +111,7 @@ namespace AlienXtalk
         }
         /// <summary>
         /// Combos 0 to 3 are in stream order. The FE getters return null unless the test type is
-        /// 1048576, and the AACRF ones return null for 262144.
+        /// TEST_TYPE_C, and the AACRF ones return null for TEST_TYPE_A.
         /// </summary>
         public float[] getgraphDataANEXT_NE_12()
         {
@@ -363,9 +363,9 @@ namespace AlienXtalk
                 }
             }
 
-            // Test type 262144 carries no AACRF blocks. The same check is repeated for the
+            // Test type TEST_TYPE_A carries no AACRF blocks. The same check is repeated for the
             // averages, the limits and each disturber, so the skips stay in step.
-            if (testType != 262144u)
+            if (testType != Utilities.TEST_TYPE_A)
             {
                 graphDataAACRF_NE = new float[MAX_ANEXT_COMBO][];
                 for (int p = 0; p < MAX_ANEXT_COMBO; p++)
@@ -379,9 +379,9 @@ namespace AlienXtalk
                     }
                 }
             }
-            // Only test type 1048576 carries far-end blocks. Here AACRF comes before ANEXT, the
+            // Only test type TEST_TYPE_C carries far-end blocks. Here AACRF comes before ANEXT, the
             // reverse of the near-end order above.
-            if (testType == 1048576u)
+            if (testType == Utilities.TEST_TYPE_C)
             {
                 graphDataAACRF_FE = new float[MAX_ANEXT_COMBO][];
                 for (int p = 0; p < MAX_ANEXT_COMBO; p++)
@@ -416,7 +416,7 @@ namespace AlienXtalk
                 avg_graphDataANEXT_NE[idx] = (BitConverter.ToInt16(FourBytes, 0)) / 10.0f;
                 Index += 2;
             }
-            if (testType != 262144u)
+            if (testType != Utilities.TEST_TYPE_A)
             {
                 avg_graphDataAACRF_NE = new float[stopFreqIndex];
                 for (int idx = 0; idx < stopFreqIndex; idx++)
@@ -426,7 +426,7 @@ namespace AlienXtalk
                     Index += 2;
                 }
             }
-            if (testType == 1048576u)
+            if (testType == Utilities.TEST_TYPE_C)
             {
                 avg_graphDataAACRF_FE = new float[stopFreqIndex];
                 for (int idx = 0; idx < stopFreqIndex; idx++)
@@ -463,7 +463,7 @@ namespace AlienXtalk
                 Index += 2;
             }
 
-            if (testType != 262144u)
+            if (testType != Utilities.TEST_TYPE_A)
             {
                 limitAACRF = new float[stopFreqIndex];
                 for (int p = 0; p < stopFreqIndex; p++)
@@ -867,7 +867,7 @@ namespace AlienXtalk
 
     /// <summary>
     /// The length of each disturber depends on the test type and stopFreqIndex passed in. For
-    /// example, with 10 points and type 262144 it reads 98 + 80 + 320 = 498 bytes.
+    /// example, with 10 points and type TEST_TYPE_A it reads 98 + 80 + 320 = 498 bytes.
     /// </summary>
     class DISTURBER
     {
@@ -927,7 +927,7 @@ namespace AlienXtalk
             }
             // Uses the same test-type rules as AxTalkData.parse. A mismatch would misplace the
             // next disturber.
-            if (TestType != 262144u)
+            if (TestType != Utilities.TEST_TYPE_A)
             {
                 rawAFEXT = Array.CreateInstance(typeof(float), StopFreqIndex, MAX_PAIRS, MAX_PAIRS);
                 for (int freqIndex = 0; freqIndex < StopFreqIndex; freqIndex++)
@@ -943,7 +943,7 @@ namespace AlienXtalk
                     }
                 }
             }
-            if (TestType == 1048576u)
+            if (TestType == Utilities.TEST_TYPE_C)
             {
                 rawANEXTRemote = Array.CreateInstance(typeof(float), StopFreqIndex, MAX_PAIRS, MAX_PAIRS);
                 for (int freqIndex = 0; freqIndex < StopFreqIndex; freqIndex++)

@@ -84,16 +84,16 @@ namespace AlienXtalk
             // printResults passes these indices to printTestResults, so this order and the
             // matching avg_axtResults order must stay the same.
             axtResults = new AXTRESULTS[4];
-            axtResults[0] = axtData.getPSANEXT_NE();
-            axtResults[1] = axtData.getPSANEXT_FE();
-            axtResults[2] = axtData.getPSAACRF_NE();
-            axtResults[3] = axtData.getPSAACRF_FE();
+            axtResults[Utilities.PSANEXT_NE] = axtData.getPSANEXT_NE();
+            axtResults[Utilities.PSANEXT_FE] = axtData.getPSANEXT_FE();
+            axtResults[Utilities.PSAACRF_NE] = axtData.getPSAACRF_NE();
+            axtResults[Utilities.PSAACRF_FE] = axtData.getPSAACRF_FE();
 
             avg_axtResults = new AVG_AXTRESULTS[4];
-            avg_axtResults[0] = axtData.getAVG_PSANEXT_NE();
-            avg_axtResults[1] = axtData.getAVG_PSANEXT_FE();
-            avg_axtResults[2] = axtData.getAVG_PSAACRF_NE();
-            avg_axtResults[3] = axtData.getAVG_PSAACRF_FE();
+            avg_axtResults[Utilities.PSANEXT_NE] = axtData.getAVG_PSANEXT_NE();
+            avg_axtResults[Utilities.PSANEXT_FE] = axtData.getAVG_PSANEXT_FE();
+            avg_axtResults[Utilities.PSAACRF_NE] = axtData.getAVG_PSAACRF_NE();
+            avg_axtResults[Utilities.PSAACRF_FE] = axtData.getAVG_PSAACRF_FE();
 
             smallFont = new System.Drawing.Font("Arial", 7.0F, FontStyle.Regular);
             boldFont7 = new System.Drawing.Font("Arial", 7.0F, FontStyle.Bold);
@@ -137,7 +137,7 @@ namespace AlienXtalk
             // Only this test type has far-end results. It inserts an FE table block and an FE
             // chart below the NE chart, which pushes the disturber box a further 32h down the
             // page.
-            if (testType == 1048576u)
+            if (testType == Utilities.TEST_TYPE_C)
             {
                 FEsection = NEgraph + 20 * printFont.GetHeight(e.Graphics);
                 FEgraph = FEsection + 12 * printFont.GetHeight(e.Graphics);
@@ -152,14 +152,14 @@ namespace AlienXtalk
             // One chart object is created and reused. Each buildChart call overwrites its series
             // and titles and then paints a copy at the given position.
             initChart();
-            if (testType == 262144u)
+            if (testType == Utilities.TEST_TYPE_A)
                 buildChart(true, true, leftMargin, NEgraph);
-            else if (testType == 524288u)
+            else if (testType == Utilities.TEST_TYPE_B)
             {
                 buildChart(true, true, leftMargin, NEgraph);
                 buildChart(false, true, centerPt, NEgraph);
             }
-            else if (testType == 1048576u)
+            else if (testType == Utilities.TEST_TYPE_C)
             {
                 buildChart(true, true, leftMargin, NEgraph);
                 buildChart(false, true, centerPt, NEgraph);
@@ -316,11 +316,11 @@ namespace AlienXtalk
             x_pos = leftMargin;
             // The table row offset uses the 11 pt heading height, not the body line height.
             y_pos = NEsection + nLine * boldFont11.GetHeight(e.Graphics);
-            printTestResults(e, y_pos, x_pos, 0);
+            printTestResults(e, y_pos, x_pos, Utilities.PSANEXT_NE);
 
             // The AACR-F NE table appears for every test type except the one that draws a single
             // NE chart. It goes in the right half, starting at centerPt.
-            if (testType != 262144u)
+            if (testType != Utilities.TEST_TYPE_A)
             {
                 nLine = 1;
                 x_pos = center2 - ("PS AACR-F NE").Length/2*boldFont11.SizeInPoints;
@@ -330,10 +330,10 @@ namespace AlienXtalk
                 nLine++;
                 x_pos = centerPt;
                 y_pos = NEsection + nLine * boldFont11.GetHeight(e.Graphics);
-                printTestResults(e, y_pos, x_pos, 2);
+                printTestResults(e, y_pos, x_pos, Utilities.PSAACRF_NE);
             }
 
-            if( testType == 1048576u)
+            if( testType == Utilities.TEST_TYPE_C)
             {
                 nLine = 1;
                 x_pos = center1 - ("PS ANEXT FE").Length / 2 * boldFont11.SizeInPoints;
@@ -342,7 +342,7 @@ namespace AlienXtalk
                 nLine++;
                 x_pos = leftMargin;
                 y_pos = FEsection + nLine * boldFont11.GetHeight(e.Graphics);
-                printTestResults(e, y_pos, x_pos, 1);
+                printTestResults(e, y_pos, x_pos, Utilities.PSANEXT_FE);
 
                 nLine = 1;
                 x_pos = center2 - ("PS AACR-F FE").Length / 2 * boldFont11.SizeInPoints;
@@ -352,7 +352,7 @@ namespace AlienXtalk
                 nLine++;
                 x_pos = centerPt;
                 y_pos = FEsection + nLine * boldFont11.GetHeight(e.Graphics);
-                printTestResults(e, y_pos, x_pos, 3);
+                printTestResults(e, y_pos, x_pos, Utilities.PSAACRF_FE);
             }
         }
 
@@ -473,7 +473,7 @@ namespace AlienXtalk
         {
             // There are seven series: limit, four pairs, average, and average limit. Their indices
             // must match the colour table and the labels set below.
-            chart.Data.Series = 7;
+            chart.Data.Series = Utilities.MAX_SERIES;
             TitleDockable titleTitle1Dock = new TitleDockable();
             titleTitle1Dock.Font = boldFont11;
             titleTitle1Dock.Dock = ChartFX.WinForms.DockArea.Top;
@@ -494,7 +494,7 @@ namespace AlienXtalk
             chart.Series[5].Text = "Avg";
             chart.Series[6].Text = "Avg Limit";
 
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < Utilities.MAX_SERIES; i++)
             {
                 chart.Series[i].Color = Utilities.seriesColor[i];
             }
