@@ -1,5 +1,4 @@
 using System;
-using AlienXtalk;
 
 namespace AlienXtalk
 {
@@ -80,10 +79,8 @@ namespace AlienXtalk
             else
                 modelString = modelNumber.ToString();
 
-            // Produces "model [NE serial/FE serial]" with the NUL padding of the fixed-width
-            // fields removed.
-            string str = modelString + " [" + GenericHeader.getNESerialNumber().ToString().TrimEnd('\x00') + "/" + GenericHeader.getFESerialNumber().ToString().TrimEnd('\x00') + "]";
-            return str;
+            // Produces "model [NE serial/FE serial]".
+            return modelString + " [" + GenericHeader.getNESerialNumber() + "/" + GenericHeader.getFESerialNumber() + "]";
         }
         public ushort getStopFreqIndex()
         {
@@ -701,8 +698,7 @@ namespace AlienXtalk
         /// </summary>
         public ushort getnPass(int bitNo)
         {
-            ushort nPassBit = (ushort)(nPass & (1 << bitNo));
-            return nPassBit;
+            return (ushort)(nPass & (1 << bitNo));
         }
         public float getndB(int pair_no)
         {

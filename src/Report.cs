@@ -112,7 +112,7 @@ namespace AlienXtalk
             // 8 points in from the page's right edge.
             leftMargin = 5 * printFont.SizeInPoints;
             topMargin = 3 * printFont.SizeInPoints;
-            rightMargin = (float)e.PageBounds.Right - 1 * printFont.SizeInPoints;
+            rightMargin = e.PageBounds.Right - 1 * printFont.SizeInPoints;
 
             // centerPt is half the page width; for a page 850 wide it is 425. center1 and center2
             // are the reference points used to place the left and right table headings.
@@ -229,8 +229,7 @@ namespace AlienXtalk
             x_pos = leftMargin;
             e.Graphics.DrawString("Company: " + axtPrj.CompanyName, printFont, Brushes.Black, x_pos, y_pos);
             x_pos = rightCol;
-            string version = String.Format("{0}", 
-                Assembly.GetExecutingAssembly().GetName().Version.ToString() );
+            string version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
             e.Graphics.DrawString("Software Version: " + version,
                 printFont, Brushes.Black, x_pos, y_pos);
 

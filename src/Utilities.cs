@@ -1,6 +1,4 @@
 using System;
-using System.IO ;
-using ChartFX.WinForms;
 using System.Drawing;
 namespace AlienXtalk
 {
@@ -237,8 +235,7 @@ namespace AlienXtalk
 			byte month = (byte)(i + 1);
 			byte day =(byte) (days + 1);
 			
-			DateTime tempDate = new DateTime (years, month, day, hours, minutes, seconds) ;
-			return tempDate ;
+			return new DateTime (years, month, day, hours, minutes, seconds) ;
 		}
 		//===========================================================================
 		public static string formatdateTimeString (DateTime dT) 

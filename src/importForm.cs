@@ -1,7 +1,6 @@
 using System;
 using System.IO ;
 using System.Windows.Forms;
-using ChartFX.WinForms;
 namespace AlienXtalk
 {
 	//===========================================================================//
@@ -192,7 +191,7 @@ namespace AlienXtalk
 					}
 					else
 					{
-						int i = importFiles();
+						importFiles();
 					}
 				}
 
@@ -203,7 +202,7 @@ namespace AlienXtalk
 					this.DialogResult = DialogResult.Cancel;
 				}
 			}
-			catch (ArgumentException argEx)
+			catch (ArgumentException)
 			{
 				MessageBox.Show(Utilities.ERR_NO_DIR_LOC, Utilities.sError, 
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -233,8 +232,8 @@ namespace AlienXtalk
 					{
 						// The destination path is built from destLoc and the file name only, so a
 						// file keeps its name in the project folder.
-						string temp = destLoc + "\\" + file.Name ;
-						FileInfo destfile = new FileInfo(temp);
+						string destPath = destLoc + "\\" + file.Name ;
+						FileInfo destfile = new FileInfo(destPath);
 						// CompareTo is case-sensitive, so a file ending in ".AXT" does not match
 						// ".axt" and is skipped.
 						if (file.Extension.CompareTo (Utilities.AXT_EXT) == 0 )
@@ -243,12 +242,9 @@ namespace AlienXtalk
 							// clashing files asks N times.
 							if (destfile.Exists)
 							{
-								System.Windows.Forms.MessageBoxButtons btns = System.Windows.Forms.MessageBoxButtons.YesNo ;
-								System.Windows.Forms.DialogResult dialResult ;
-								dialResult = System.Windows.Forms.MessageBox.Show( Utilities.sOverwrite, Utilities.sFileExists, btns ) ;
-								if ( dialResult == System.Windows.Forms.DialogResult.Yes )	
+								if ( MessageBox.Show( Utilities.sOverwrite, Utilities.sFileExists, MessageBoxButtons.YesNo ) == DialogResult.Yes )
 								{
-									file.CopyTo (temp, true) ;
+									file.CopyTo (destPath, true) ;
 									countFiles++;
 								}
 							}
@@ -257,7 +253,7 @@ namespace AlienXtalk
 								// This CopyTo call does not overwrite. If the file appears after
 								// the Exists check, it throws IOException, which ends the whole
 								// loop.
-								file.CopyTo (temp) ;
+								file.CopyTo (destPath) ;
 								countFiles ++ ;
 							}
 						}
@@ -269,12 +265,12 @@ namespace AlienXtalk
 				MessageBox.Show(Utilities.ERR_DIR_NOT_FOUND, Utilities.sError, 
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
-			catch (IOException ioExcep )
+			catch (IOException)
 			{
 				MessageBox.Show(Utilities.ERR_IO_DRIVE_INFO, Utilities.sError, 
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
-			catch (ArgumentException argEx)
+			catch (ArgumentException)
 			{
 				MessageBox.Show(Utilities.ERR_NO_DIR_LOC, Utilities.sError, 
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
