@@ -506,11 +506,11 @@ namespace AlienXtalk
     }
 
     //AxTalk Test Header
+    /// <summary>
+    /// Fixed-layout header read right after the generic test header.
+    /// </summary>
     class AXTINFO
     {
-        /// <summary>
-        /// Fixed-layout header read right after the generic test header.
-        /// </summary>
         private const int NE = 0;
         private const int FE = 1;
         private const int NEFE = 2;
