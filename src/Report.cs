@@ -473,10 +473,10 @@ namespace AlienXtalk
             // There are seven series: limit, four pairs, average, and average limit. Their indices
             // must match the colour table and the labels set below.
             chart.Data.Series = Utilities.MAX_SERIES;
-            TitleDockable titleTitle1Dock = new TitleDockable();
-            titleTitle1Dock.Font = boldFont11;
-            titleTitle1Dock.Dock = ChartFX.WinForms.DockArea.Top;
-            titleTitle1Dock.Alignment = StringAlignment.Near;
+            TitleDockable chartTitle = new TitleDockable();
+            chartTitle.Font = boldFont11;
+            chartTitle.Dock = ChartFX.WinForms.DockArea.Top;
+            chartTitle.Alignment = StringAlignment.Near;
 
             //			Make sure there are no titles
             chart.Titles.Clear();
@@ -518,7 +518,7 @@ namespace AlienXtalk
                 AVGlimitData = axtData.getAVGlimitANEXTArray();
                 if (NE)
                 {
-                    titleTitle1Dock.Text = "PS ANEXT NE";
+                    chartTitle.Text = "PS ANEXT NE";
                     graphData1 = axtData.getgraphDataANEXT_NE_12();
                     graphData2 = axtData.getgraphDataANEXT_NE_36();
                     graphData3 = axtData.getgraphDataANEXT_NE_54();
@@ -527,7 +527,7 @@ namespace AlienXtalk
                 }
                 else
                 {
-                    titleTitle1Dock.Text = "PS ANEXT FE";
+                    chartTitle.Text = "PS ANEXT FE";
                     graphData1 = axtData.getgraphDataANEXT_FE_12();
                     graphData2 = axtData.getgraphDataANEXT_FE_36();
                     graphData3 = axtData.getgraphDataANEXT_FE_54();
@@ -541,7 +541,7 @@ namespace AlienXtalk
                 AVGlimitData = axtData.getAVGlimitAACRFArray();
                 if (NE)
                 {
-                    titleTitle1Dock.Text = "PS AACR-F NE";
+                    chartTitle.Text = "PS AACR-F NE";
                     graphData1 = axtData.getgraphDataAACRF_NE_12();
                     graphData2 = axtData.getgraphDataAACRF_NE_36();
                     graphData3 = axtData.getgraphDataAACRF_NE_54();
@@ -550,7 +550,7 @@ namespace AlienXtalk
                 }
                 else
                 {
-                    titleTitle1Dock.Text = "PS AACR-F FE";
+                    chartTitle.Text = "PS AACR-F FE";
                     graphData1 = axtData.getgraphDataAACRF_FE_12();
                     graphData2 = axtData.getgraphDataAACRF_FE_36();
                     graphData3 = axtData.getgraphDataAACRF_FE_54();
@@ -558,7 +558,7 @@ namespace AlienXtalk
                     AVGgraphData = axtData.getAVGgraphDataAACRF_FE();
                 }
             }
-            chart.Titles.Add(titleTitle1Dock);
+            chart.Titles.Add(chartTitle);
 
             // Values are negated so that larger dB losses plot lower on the chart. max starts at
             // -10000 so the first point always replaces it. min starts at 0, so the axis minimum
