@@ -196,7 +196,7 @@ namespace AlienXtalk
             return victimList;
         }
 
-        #region " Data members "
+        #region " Methods "
 
         /// <summary>
         /// Two passes over one directory snapshot: the first sizes the array, the second fills it,
